@@ -116,6 +116,9 @@ public class ScaleSavantGame : MonoBehaviour
     {
         sequenceListIndex++;
 
+        // Update the answer counters
+        UpdateCounters();
+
         // The index is advanced before the end check. The win is tested first, so if both limits
         // are reached, the win screen shows.
         if (correctCounter >= 20 || incorrectCounter >= 3)
@@ -138,9 +141,6 @@ public class ScaleSavantGame : MonoBehaviour
         }
         else
         {
-            // Update the answer counters
-            UpdateCounters();
-
             // Play the next pitch sequence
             PlayPitchSequence();
         }
