@@ -41,6 +41,12 @@ public static class Program
         new GameObject(name).AddComponent<Button>().onClick = onClick;
     }
 
+    // Clicks the button of that name, if any.
+    public static void Click(string name)
+    {
+        UnityEngine.Object.FindObjectsOfType<Button>().FirstOrDefault(b => b.name == name)?.Click();
+    }
+
     public static void Main()
     {
         Console.WriteLine("C4 is do, E4 mi, G4 so. Type do, mi or so for each note, or replay.");
@@ -49,7 +55,7 @@ public static class Program
         string shown = Report(game, "");
         for (string line; (line = Console.ReadLine()) != null;)
         {
-            UnityEngine.Object.FindObjectsOfType<Button>().FirstOrDefault(b => b.name == line.Trim())?.Click();
+            Click(line.Trim());
             Host.Advance(1.5f);
             shown = Report(game, shown);
         }

@@ -29,7 +29,7 @@ public class GameTests
     {
         foreach (string name in names)
         {
-            Buttons.First(b => b.name == name).Click();
+            Program.Click(name);
         }
     }
 
